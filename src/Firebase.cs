@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Firebase : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
