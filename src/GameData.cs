@@ -72,15 +72,15 @@ public class GameData : MonoBehaviour
     }
 
     /// <summary>
-    /// The result comes from highPosYValue and gameMode. Example: 10 units gives 13.44 cm in ten
+    /// The result comes from high and gameMode. Example: 10 units gives 13.44 cm in ten
     /// mode and 33.6 cm in the others.
     /// </summary>
     public static float HighToCm(float high)
     {
         if(gameMode == GameMode.ten)
-            return highPosYValue * coinHighToCm;
+            return high * coinHighToCm;
 
-        return highPosYValue * moneyHighToCm;
+        return high * moneyHighToCm;
     }
 
     /// <summary>
