@@ -7,9 +7,9 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         /// <summary>
-        /// The last intent the current activity started, for a test to read.
+        /// Every intent the current activity started, for a test to read.
         /// </summary>
-        public static AndroidJavaObject started;
+        public static readonly List<AndroidJavaObject> started = new List<AndroidJavaObject>();
 
         public readonly string className;
         public string action;
@@ -43,9 +43,10 @@ namespace UnityEngine
                     extras[(string)args[0]] = args[1];
                     break;
                 case "startActivity":
-                    started = (AndroidJavaObject)args[0];
-                    var intent = (AndroidJavaObject)started.extras["android.intent.extra.INTENT"];
-                    Debug.Log("Share sheet \"" + started.extras["android.intent.extra.TITLE"] + "\": " + intent.action + " " + intent.type);
+                    var chooser = (AndroidJavaObject)args[0];
+                    var intent = (AndroidJavaObject)chooser.extras["android.intent.extra.INTENT"];
+                    started.Add(chooser);
+                    Debug.Log("Share sheet \"" + chooser.extras["android.intent.extra.TITLE"] + "\": " + intent.action + " " + intent.type);
                     foreach (KeyValuePair<string, object> extra in intent.extras)
                         Debug.Log("  " + extra.Key + " = " + extra.Value);
                     break;
