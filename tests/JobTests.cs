@@ -33,6 +33,16 @@ public class JobTests
         return piece;
     }
 
+    /// <summary>
+    /// In the 100 mode, one note whose record is 5: the camera ends 1 up.
+    /// </summary>
+    private void BuildTowerFiveHigh()
+    {
+        scene.ui.SelectMode(1);
+        Place(1.513f, Floor);
+        GameScene.Frames(40);
+    }
+
     [Fact]
     public void StartPicksPanelByLanguageAndLoadsSavedDataOverDefaults()
     {
@@ -170,9 +180,7 @@ public class JobTests
     [Fact]
     public void GameOverCountsPlaySavesRecordsZoomsOutOnce()
     {
-        scene.ui.SelectMode(1);
-        Place(1.513f, Floor);
-        GameScene.Frames(40);
+        BuildTowerFiveHigh();
         Place(-9f, scene.faildZone.gameObject);
         GameScene.Frames(60);
 
@@ -191,9 +199,7 @@ public class JobTests
     [Fact]
     public void ZoomTogglesInAndOut()
     {
-        scene.ui.SelectMode(1);
-        Place(1.513f, Floor);
-        GameScene.Frames(40);
+        BuildTowerFiveHigh();
 
         scene.gc.ChangeCameraSizeAndPosition();
         GameScene.Frames(60);
@@ -206,9 +212,7 @@ public class JobTests
     [Fact]
     public void RestartClearsRoundAndNextGameOverPlaysEndAgain()
     {
-        scene.ui.SelectMode(1);
-        Place(1.513f, Floor);
-        GameScene.Frames(40);
+        BuildTowerFiveHigh();
         Place(-9f, scene.faildZone.gameObject);
         GameScene.Frames(60);
         scene.gc.SetFriction(0.5f);
