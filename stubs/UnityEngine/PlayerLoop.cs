@@ -176,8 +176,8 @@ namespace UnityEngine
             {
                 if (type.IsInstanceOfType(asset))
                     return asset;
-                if (asset is GameObject prefab && prefab.GetComponent(type) != null)
-                    return prefab.GetComponent(type);
+                if (asset is GameObject prefab && prefab.GetComponent(type) is Component component)
+                    return component;
             }
 
             return null;
