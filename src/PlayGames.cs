@@ -25,8 +25,8 @@ public class PlayGames : MonoBehaviour
 
     private void Update()
     {
-        // Each board is served only while the other board's request is not pending.
-        if (moneyBoardOpening && !highBoardOpening)
+        // The money board is served first; the height board waits while its request is pending.
+        if (moneyBoardOpening)
         {
             if (PlayGamesPlatform.Instance.IsAuthenticated())
             {
