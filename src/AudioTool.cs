@@ -7,6 +7,7 @@ public class AudioTool : MonoBehaviour
     /// Lifetime in seconds. SetAudioClip replaces it with the clip's length, and Update destroys
     /// the object when it runs out.
     /// </summary>
+    [SerializeField]
     private float audioTime = 2;
 
     private void Update()

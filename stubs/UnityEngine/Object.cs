@@ -285,4 +285,8 @@ namespace UnityEngine
     public class CreateAssetMenuAttribute : Attribute
     {
     }
+
+    public class SerializeFieldAttribute : Attribute
+    {
+    }
 }
