@@ -50,10 +50,9 @@ public class GameController : MonoBehaviour
         ClearMoney();
         ClearFloor();
         moneyList.Clear();
-        // Same values as GameData.friction and GameData.bounciness. The material is shared, so
-        // this changes every piece at once.
-        SetFriction(0.12f);
-        SetBounciness(0.25f);
+        // The material is shared, so this changes every piece at once.
+        SetFriction(GameData.friction);
+        SetBounciness(GameData.bounciness);
         Init();
     }
 
