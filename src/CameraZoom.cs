@@ -15,7 +15,7 @@ public class CameraZoom : MonoBehaviour
     private void Awake()
     {
         //依手機解析度自動調整相機攝影範圍
-        var orthographicSize = (float)Screen.height / (float)Screen.width * baseWidth / baseHeight * baseOrthographicSize;
+        var orthographicSize = (float)Screen.height / Screen.width * baseWidth / baseHeight * baseOrthographicSize;
         // Example: 1080x2400 gives 2400/1080 × 720/1280 × 5 = 6.25, and 1080x1920 gives exactly 5.
         // Wider screens compute less than 5 and are raised to 5.
         myOrthographicSize = Mathf.Max(orthographicSize, baseOrthographicSize);

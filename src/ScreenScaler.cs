@@ -7,7 +7,7 @@ class ScreenScaler : MonoBehaviour
     void Awake()
     {
         var canvasScaler = GetComponent<CanvasScaler>();
-        var screenRatio = (float)Screen.height / (float)Screen.width;
+        var screenRatio = (float)Screen.height / Screen.width;
 
         // Screens taller than 16:9 match width (0) and the rest match height (1). Example:
         // 1080x2400 has a ratio of 2.22, so it matches width.
