@@ -22,18 +22,14 @@ public class NativeShare : MonoBehaviour
         if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified || Application.systemLanguage == SystemLanguage.ChineseTraditional)
         {
             mySubject = "分享成績給朋友！";
-            string[] tempMes = { "我花了", "元疊出", "cm的", "高塔！快下載【台幣101】一起來銅臭吧！\n" };
-            string[] tempUnit = { "十元", "百元", "千元" };
-            shareMessage = tempMes;
-            shareUnit = tempUnit;
+            shareMessage = new string[] { "我花了", "元疊出", "cm的", "高塔！快下載【台幣101】一起來銅臭吧！\n" };
+            shareUnit = new string[] { "十元", "百元", "千元" };
         }
         else
         {
             mySubject = "Share with friends！";
-            string[] tempMes = { "I spend ", " dollars, piled up ", " cm ", " Tower. Download TWD101, play together!\n" };
-            string[] tempUnit = { "10-dollar", "100-dollar", "1000-dollar" };
-            shareMessage = tempMes;
-            shareUnit = tempUnit;
+            shareMessage = new string[] { "I spend ", " dollars, piled up ", " cm ", " Tower. Download TWD101, play together!\n" };
+            shareUnit = new string[] { "10-dollar", "100-dollar", "1000-dollar" };
         }
     }
 
