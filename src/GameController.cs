@@ -75,11 +75,11 @@ public class GameController : MonoBehaviour
 
         Money money = Resources.Load(moneyName, typeof(Money)) as Money;
 
-        Vector2 mousPos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector3 mousPos = new Vector3(mousPos2D.x, mousPos2D.y, 1);
+        Vector2 mousePos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 mousePos = new Vector3(mousePos2D.x, mousePos2D.y, 1);
         // The position is set on the loaded prefab, so the instance spawns at the touch point with
         // z = 1.
-        money.transform.localPosition = mousPos;
+        money.transform.localPosition = mousePos;
 
         Money placeMoney = Instantiate(money, moneyTrans);
         moneyList.Add(placeMoney);

@@ -66,9 +66,9 @@ public class Money : MonoBehaviour
     {
         if (hold)
         {
-            Vector2 mousPos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Vector3 mousPos = new Vector3(mousPos2D.x, mousPos2D.y, 1);
-            transform.localPosition = mousPos;
+            Vector2 mousePos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 mousePos = new Vector3(mousePos2D.x, mousePos2D.y, 1);
+            transform.localPosition = mousePos;
 
             // Draw order only needs sorting when another piece exists.
             if (gc.moneyList.Count > 1)
@@ -116,7 +116,7 @@ public class Money : MonoBehaviour
         {
             // With nothing above, this piece goes to the top of the draw order.
             if(mySpriteRenderer.sortingOrder < gc.moneyList.Count - 1)
-                ChangeMoneyToTapLayer(mySpriteRenderer.sortingOrder, gc.moneyList.Count - 1);
+                ChangeMoneyToTopLayer(mySpriteRenderer.sortingOrder, gc.moneyList.Count - 1);
         }
     }
 
@@ -155,7 +155,7 @@ public class Money : MonoBehaviour
         }
     }
 
-    private void ChangeMoneyToTapLayer(int myMoneyListNum, int upperMoneyListNum)
+    private void ChangeMoneyToTopLayer(int myMoneyListNum, int upperMoneyListNum)
     {
         // Every piece above shifts down by one, and this piece takes the last index.
         for (int i = myMoneyListNum; i <= upperMoneyListNum; i++)
