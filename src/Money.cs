@@ -22,15 +22,15 @@ public class Money : MonoBehaviour
 
     private GameController gc;
 
-    private AudioTool at;
+    private AudioTool audioTool;
 
     void Awake()
     {
         gc = GetComponentInParent<GameController>();
 
-        // at is the shared prefab asset, so the clip set here applies to every copy spawned from
-        // it afterwards.
-        at = Resources.Load("AudioObj", typeof(AudioTool)) as AudioTool;
+        // audioTool is the shared prefab asset, so the clip set here applies to every copy spawned
+        // from it afterwards.
+        audioTool = Resources.Load("AudioObj", typeof(AudioTool)) as AudioTool;
 
         switch (GameData.gameMode)
         {
@@ -38,15 +38,15 @@ public class Money : MonoBehaviour
                 // Each sheet is indexed by face: 0 happy, 1 smile, 2 crying. It needs at least
                 // three sprites.
                 mySprite = Resources.LoadAll<Sprite>("10");
-                at.SetAudioClip("coin");
+                audioTool.SetAudioClip("coin");
                 break;
             case GameData.GameMode.hundred:
                 mySprite = Resources.LoadAll<Sprite>("100");
-                at.SetAudioClip("money");
+                audioTool.SetAudioClip("money");
                 break;
             case GameData.GameMode.thousand:
                 mySprite = Resources.LoadAll<Sprite>("1000");
-                at.SetAudioClip("money");
+                audioTool.SetAudioClip("money");
                 break;
         }
     }
@@ -242,7 +242,7 @@ public class Money : MonoBehaviour
     {
         if (GameData.playerData.isSoundOn)
         {
-            Instantiate(at, transform);
+            Instantiate(audioTool, transform);
         }
     }
 }
