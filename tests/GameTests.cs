@@ -7,13 +7,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test per job in JOBS.md, each on a fresh scene built by the example's GameScene.
+/// One test per task of the game, each on a fresh scene built by the example's GameScene.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     private GameScene scene;
 
-    public JobTests()
+    public GameTests()
     {
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         PlayerPrefs.DeleteAll();
